@@ -25,7 +25,7 @@ namespace DaoFactory
                 case Com.Enums.EDataType.SQLite://SQLite数据库
                     daoApp = new DaoSQLite.DaoAppSQLite();
                     break;
-                case Com.Enums.EDataType.ACCESS://ACCESS数据库
+                case Com.Enums.EDataType.MSAccess://ACCESS数据库
                     daoApp = new DaoAccess.DaoAppAccess();
                     break;
                 // Any type the enum adds later falls back to SQLite rather than leaving daoApp

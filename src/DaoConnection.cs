@@ -24,7 +24,7 @@ namespace DaoFactory
                     break;
                 // For ACCESS no connection object is created here, so daoConnection stays null in
                 // that case.
-                case Com.Enums.EDataType.ACCESS://ACCESS数据库
+                case Com.Enums.EDataType.MSAccess://ACCESS数据库
                     break;
                 // Any other type falls back to the SQLite connection.
                 default:

@@ -26,7 +26,7 @@ namespace DaoFactory
                     break;
                 // For ACCESS no coordinate store is created, so daoCoordinatet stays null in that
                 // case.
-                case Com.Enums.EDataType.ACCESS://ACCESS数据库
+                case Com.Enums.EDataType.MSAccess://ACCESS数据库
                     break;
                 // Any other type falls back to the SQLite store.
                 default:

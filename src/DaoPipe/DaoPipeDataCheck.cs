@@ -37,10 +37,10 @@ namespace DaoFactory.DaoPipe
             {
                 // The backend is chosen from the configured data type. The SQLite checker is also
                 // used for any type not listed.
-                case EDataType.Sqlite:
+                case EDataType.SQLite:
                     daoPipeDataCheck = new DaoSQLite.DaoPipe.DaoPipeDataCheck();
                     break;
-                case EDataType.Access:
+                case EDataType.MSAccess:
                     break;
                 default:
                     daoPipeDataCheck = new DaoSQLite.DaoPipe.DaoPipeDataCheck();
@@ -119,6 +119,10 @@ namespace DaoFactory.DaoPipe
                 checks.AddRange(RequiredIsNullCheck());
             }
 
+            // The storage checks number their findings with the storage object's own counter, so
+            // every finding is numbered again here in the order of the checks.
+            intNum = 0;
+            checks.ForEach(check => check.IndexNum = intNum += 1);
             return checks;
         }
 

@@ -38,8 +38,8 @@ namespace DaoFactory.DaoPipe
         private void GetCheckBoxValue()
         {
             // Copies one way only: flags set on this instance after construction reach the inner
-            // object only when the copy runs again, as in DataDisposal; any value the inner object
-            // changes is never copied back.
+            // object when the copy runs again, as in DataDisposal and DataDisposalToDrawMap; any
+            // value the inner object changes is never copied back.
             daoPipeDispose.IsDisposePipePoint = this.IsDisposePipePoint;
             daoPipeDispose.IsDestroyPipePline = this.IsDestroyPipePline;
             daoPipeDispose.IsFillInBelong = this.IsFillInBelong;
@@ -55,8 +55,9 @@ namespace DaoFactory.DaoPipe
         /// </summary>
         public override void DataDisposalToDrawMap()
         {
-            // Unlike DataDisposal, this does not copy the flags again first, so the inner object
-            // uses the values from construction or from the last DataDisposal call.
+            // Like DataDisposal, copies the flags again first, so that checkbox changes made
+            // after construction apply to this run.
+            GetCheckBoxValue();
             daoPipeDispose.DataDisposalToDrawMap();
         }
 
