@@ -57,12 +57,33 @@ namespace DaoBase.DaoPipe
         public double JNYCValue;
         #endregion
 
+        /// <summary>
+        /// 保存管线数据检查
+        /// </summary>
         public abstract void ImportDataCheck(List<EntPipeDataCheck> checks);
+        /// <summary>
+        /// 获取数据检查记录
+        /// </summary>
         public abstract List<EntPipeDataCheck> GetDataCheck();
+        /// <summary>
+        /// 埋深合理性检查
+        /// </summary>
         public abstract List<EntPipeDataCheck> PlineDepthReasonableCheck();
+        /// <summary>
+        /// 管线重复检查
+        /// </summary>
         public abstract List<EntPipeDataCheck> PlineDoubleCheck();
+        /// <summary>
+        /// 点线完整性检查
+        /// </summary>
         public abstract List<EntPipeDataCheck> PointAndPlineIntegrityCheck();
+        /// <summary>
+        /// 管点坐标重复检查
+        /// </summary>
         public abstract List<EntPipeDataCheck> PointCoorDoubleCheck();
+        /// <summary>
+        /// 管点重复检查
+        /// </summary>
         public abstract List<EntPipeDataCheck> PointDoubleCheck();
     }
 }

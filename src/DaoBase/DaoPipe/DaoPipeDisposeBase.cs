@@ -40,11 +40,29 @@ namespace DaoBase.DaoPipe
         public bool IsFillIFeatureOnPipeNum;
         #endregion
 
+        /// <summary>
+        /// 管点数据处理并同步到图层
+        /// </summary>
         public abstract void DataDisposalToDrawMap();
+        /// <summary>
+        /// 管点数据处理（不同步到图层）
+        /// </summary>
         public abstract void DataDisposal();
+        /// <summary>
+        /// 根据管点生成管线
+        /// </summary>
         public abstract void DataPointExpMethodToPline();
+        /// <summary>
+        /// 更新管线端点坐标
+        /// </summary>
         public abstract void UpdatePipePointCoor();
+        /// <summary>
+        /// 更新管点图幅名称
+        /// </summary>
         public abstract void UpdateMapName(int intNumber = 0);
+        /// <summary>
+        /// 更新管点图上编号
+        /// </summary>
         public abstract void UpdateMapNum();
     }
 }
