@@ -42,7 +42,7 @@ namespace Example
                 IsAgainWriteExpNum = true, IsDestroyPipePline = true, IsDisposePipePoint = true, IsFillInBelong = true,
                 IsFillIFeatureOnPipeNum = true, IsIncludedAngleFeature = true, IsFillInMapName = true, IsFillInMapNum = true
             };
-            daoPipeDispose.DataDisposalToDrawMap();
+            daoPipeDispose.DataDisposal();
 
             DaoPipeDataCheck daoPipeDataCheck = new DaoPipeDataCheck()
             {
