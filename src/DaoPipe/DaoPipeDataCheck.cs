@@ -1584,7 +1584,7 @@ namespace DaoFactory.DaoPipe
                             }
                             catch (Exception ex)
                             {
-                                string info = ex.Message;
+                                throw new Exception("管线段" + pline.BenExpNum + "-" + pline.EndExpNum + "：" + ex.Message);
                             }
                         }
                     }

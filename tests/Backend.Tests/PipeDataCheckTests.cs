@@ -191,6 +191,10 @@ namespace Backend.Tests
             Assert.Equal(new[] { "JS1:起终点管类不相同", "JS1:管材填写不规范", "JS1:埋深大于10米", "JS1:管高差:9.30,管长:10.00", "YS2:逆差:1.50", "YS2:管高差:1.50,管长:10.00", "YS3:管线超长:10.00" }, Found(checks));
             Assert.Equal(("管线段", "YS2", dX, dY + 5, Math.PI / 2), (checks[0].CheckObject, checks[0].EndExpNum, checks[0].X, checks[0].Y, checks[0].Angle));
             Assert.Equal("3456.75-512.25", checks[0].MapName);
+
+            DaoPipeDataCheck daoPipeDataCheck = new DaoPipeDataCheck() { chkGxSS = true };
+            daoPipeDataCheck.plines[0].D_S = null;
+            Assert.StartsWith("线表相关逻辑检查发生错误：管线段JS1-YS2", Assert.Throws<Exception>(() => daoPipeDataCheck.ExecutePipeDataCheck()).Message);
         }
 
         [Fact]
